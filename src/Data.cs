@@ -1,0 +1,7 @@
+[System.Serializable]
+public class Data
+{
+    public string Question;
+    public string[] Answers;
+    public int[] Results;
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class ResultModel
+{
+    public string[] Results;
+}
