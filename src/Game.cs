@@ -227,6 +227,7 @@ public class Game : MonoBehaviour
         string adUnitId = "unexpected_platform";
 #endif
 
+        this.interstitial?.Destroy();
         // Initialize an InterstitialAd.
         this.interstitial = new InterstitialAd(adUnitId);
         // Create an empty ad request.

@@ -1,4 +1,4 @@
-// Stand-in for the Google Mobile Ads plugin: there is no ad network, so a loaded ad shows as a printed line.
+// Stand-in for the Google Mobile Ads plugin: with no ad network, an ad prints what it does.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -35,6 +35,7 @@ namespace GoogleMobileAds.Api
         public InterstitialAd(string adUnitId) { }
 
         public void LoadAd(AdRequest request) => loaded = true;
+        public void Destroy() => Console.WriteLine("Ad destroyed");
     }
 
     public class RewardBasedVideoAd : Ad

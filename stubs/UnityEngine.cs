@@ -90,7 +90,7 @@ namespace UnityEngine
         private readonly List<Transform> children = new List<Transform>();
         public Vector3 position;
         public Quaternion rotation;
-        public Transform parent { get; private set; }
+        private Transform parent;
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {

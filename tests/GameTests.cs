@@ -52,7 +52,7 @@ public class GameTests
         Assert.DoesNotContain("Interstitial", console.ToString());
         Click(1);
         Assert.Equal("3/3", Text(Top));
-        Assert.Contains("Ad: InterstitialAd", console.ToString());
+        Assert.Contains("Ad: InterstitialAd\nAd destroyed", console.ToString());
     }
 
     [Theory]
