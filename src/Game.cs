@@ -92,9 +92,9 @@ public class Game : MonoBehaviour
             {
                 int temp = i;
 
-                GameObject answertButtonObject = Instantiate(button, button.transform.position, button.transform.rotation);
-                answertButtonObject.transform.SetParent(layout_Parent, false);
-                Button answerButton = answertButtonObject.GetComponent<Button>();
+                GameObject answerButtonObject = Instantiate(button, button.transform.position, button.transform.rotation);
+                answerButtonObject.transform.SetParent(layout_Parent, false);
+                Button answerButton = answerButtonObject.GetComponent<Button>();
                 answerButton.GetComponentInChildren<Text>().text = gameData[questionNumber].Answers[temp];
                 answerButton.onClick.AddListener(() => buttonCallBack(gameData[questionNumber].Results[temp]));
             }            
