@@ -56,7 +56,7 @@ public class GameTests
     }
 
     [Theory]
-    [InlineData(3, "Blue")]  // the most frequent result
+    [InlineData(3, "Blue")]
     [InlineData(1, "Green")] // all differ: the first answer's
     public void FinishShowsMostFrequentResult(int lastAnswer, string result)
     {
