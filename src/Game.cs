@@ -151,7 +151,7 @@ public class Game : MonoBehaviour
         //Get the most frequently occured results
         int frequency = 0;
         int answer = (int) selected[0];
-        int tempAnswer = 0;
+        int maxFrequency = 0;
 
         for (int i = 0; i < selected.Count; i++)
         {
@@ -160,10 +160,10 @@ public class Game : MonoBehaviour
                 if (selected[j].Equals(selected[i]))
                     frequency++;
             }
-            if (frequency > tempAnswer)
+            if (frequency > maxFrequency)
             {
                 answer = (int) selected[i];
-                tempAnswer = frequency;
+                maxFrequency = frequency;
             }
             frequency = 0;
         }
